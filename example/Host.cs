@@ -83,12 +83,13 @@ public static class Host
         Input.buttonsDown = new bool[3];
     }
 
-    // Runs frames until the level's timer reaches time, or the level is unloaded.
-    public static void RunUntil(float time)
+    // Runs frames, calling afterEach after each, until the level's timer reaches time or the level is unloaded.
+    public static void RunUntil(float time, Action afterEach = null)
     {
         while (timer.timer < time && GameObject.live.Contains(timer.gameObject))
         {
             Frame();
+            afterEach?.Invoke();
         }
     }
 

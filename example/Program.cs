@@ -20,27 +20,26 @@ string phases = null;
 
 string Name(Color c) => c.Equals(Color.green) ? "green" : c.Equals(Color.yellow) ? "yellow" : c.Equals(Color.red) ? "red" : "white";
 void Show(string what) => System.Console.WriteLine($"t={timer.timer:0.00} {what}");
-void ShowBomb() => Show($"Square {square.GetComponent<SquareManager>().state}, {Name(square.GetComponent<SpriteRenderer>().color)}, scale {square.transform.localScale.x:0.00}, sprite {(square.GetComponent<SpriteRenderer>().enabled ? "shown" : "hidden")}");
+var sprite = square.GetComponent<SpriteRenderer>();
+void ShowBomb() => Show($"Square {square.GetComponent<SquareManager>().state}, {Name(sprite.color)}, scale {square.transform.localScale.x:0.00}, sprite {(sprite.enabled ? "shown" : "hidden")}");
 void ShowBlock(GameObject b) => Show($"{b.name} at {b.transform.position}, {b.transform.rotation.eulerAngles.z}°");
-void Run(float until)
+// Prints the level's state each time its phases change.
+void Run(float until) => Host.RunUntil(until, () =>
 {
-    while (timer.timer < until)
+    string now = Host.Phases();
+    if (now == phases)
     {
-        Host.Frame();
-        if (Host.Phases() == phases)
-        {
-            continue;
-        }
-        phases = Host.Phases();
-        Show($"[{phases}] {timeLeft.text} ({Name(timeLeft.color)}) | sounds: {Host.Sounds()} | score: {score.text}");
-        ShowBomb();
-        foreach (var b in blocks)
-        {
-            var body = b.GetComponent<Rigidbody2D>();
-            Show($"{b.name}: simulated {body.simulated}, gravityScale {body.gravityScale}");
-        }
+        return;
     }
-}
+    phases = now;
+    Show($"[{phases}] {timeLeft.text} ({Name(timeLeft.color)}) | sounds: {Host.Sounds()} | score: {score.text}");
+    ShowBomb();
+    foreach (var b in blocks)
+    {
+        var body = b.GetComponent<Rigidbody2D>();
+        Show($"{b.name}: simulated {body.simulated}, gravityScale {body.gravityScale}");
+    }
+});
 
 for (float t = 0.1f; t < 0.5f; t += 0.1f)
 {
