@@ -117,7 +117,7 @@ public static class Host
     public static void Touch(Vector3 at)
     {
         Input.mousePosition = at;
-        Input.touches = new[] { new Touch { phase = TouchPhase.Began } };
+        Input.touches = new[] { new Touch { phase = TouchPhase.Began, position = at } };
         Frame();
         Input.touches = new Touch[0];
     }

@@ -5,11 +5,10 @@ public class TouchToMouse :  MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         
-        Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-
         // Each touch in its Began phase sends OnMouseDown to the 3D collider under the
-        // mouse-position ray.
+        // touch-position ray.
         foreach(Touch touch in Input.touches){
+            Ray ray = Camera.main.ScreenPointToRay(touch.position);
             RaycastHit hit;
             if (Physics.Raycast(ray, out hit))
             {

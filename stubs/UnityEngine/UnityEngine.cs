@@ -145,6 +145,7 @@ namespace UnityEngine
     public struct Touch
     {
         public TouchPhase phase;
+        public Vector3 position;
     }
 
     public enum TouchPhase { Began }
