@@ -56,15 +56,15 @@ public class GameController : MonoBehaviour
         //もし残り時間がlevelCompleteの時間内（levelCompleteの間だけtrue）だったら
         if (timer.levelComplete())
         {
-            float distance = 0;
+            float stars = 0;
             foreach (var part in buildingparts)
             {
                 // Each part scores 90 minus its absolute angle, e.g. 0° and 30° give 150 of 180;
                 // angles past 90 subtract.
-                distance += 90 - Mathf.Abs(part.GetComponent<Rigidbody2D>().rotation);
+                stars += 90 - Mathf.Abs(part.GetComponent<Rigidbody2D>().rotation);
             }
 
-            score.text = (int)distance + "★/" + (buildingparts.Length * 90) + "★";
+            score.text = (int)stars + "★/" + (buildingparts.Length * 90) + "★";
         }
 
         if (timer.returnLevelSelect())
