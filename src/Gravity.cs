@@ -2,18 +2,18 @@ using UnityEngine;
 
 public class Gravity : MonoBehaviour
 {
-    LevelTimer script;
+    LevelTimer timer;
     // Start is called before the first frame update
     void Start()
     {
-        script = GameObject.Find("TimerHolder").GetComponent<LevelTimer>();
+        timer = GameObject.Find("TimerHolder").GetComponent<LevelTimer>();
     }
 
     // Update is called once per frame
     void Update()
     {
         // Gravity only switches on in the stability window, and gravityScale then stays 1.
-        if(script.stabilityCheck())
+        if(timer.stabilityCheck())
         {
             this.gameObject.GetComponent<Rigidbody2D>().gravityScale = 1;
         }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class MoveBlockController : MonoBehaviour
 {
-    LevelTimer script;
+    LevelTimer timer;
     private bool rotated;
     private float rotationAngle;
 
@@ -12,7 +12,7 @@ public class MoveBlockController : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        script = GameObject.Find("TimerHolder").GetComponent<LevelTimer>();
+        timer = GameObject.Find("TimerHolder").GetComponent<LevelTimer>();
     }
 
     // Update is called once per frame
@@ -24,7 +24,7 @@ public class MoveBlockController : MonoBehaviour
             rotationAngle = 0f;
         }
 
-        if (script.stabilityCheck())
+        if (timer.stabilityCheck())
         {
             this.gameObject.GetComponent<Rigidbody2D>().gravityScale = 1;
         }
@@ -61,7 +61,7 @@ public class MoveBlockController : MonoBehaviour
     void OnMouseDrag()
     {
         // Dragging moves blocks only inside the build window.
-        if (script.buildOK())
+        if (timer.buildOK())
         {
             //スクリーン座標を作る
             Vector3 curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z);
