@@ -4,7 +4,7 @@ public class SquareManager : MonoBehaviour
 {
 	Vector3 squarePos;
 	Vector3 size;
-	private SpriteRenderer s;
+	private SpriteRenderer spriteRenderer;
 	private enum eOBJ_COLOR_STATE{
 		WHITE,
 		RED
@@ -24,7 +24,7 @@ public class SquareManager : MonoBehaviour
 	void Start()
 	{
 		squarePos = transform.position;
-		s = gameObject.GetComponent<SpriteRenderer>();
+		spriteRenderer = gameObject.GetComponent<SpriteRenderer>();
 		timer = GameObject.Find("TimerHolder").GetComponent<LevelTimer>();
 		size = new Vector3(transform.localScale.x, transform.localScale.y, 0.0f);
 	}
@@ -45,7 +45,7 @@ public class SquareManager : MonoBehaviour
 				switch (colorState)
 				{
 					case SquareManager.eOBJ_COLOR_STATE.WHITE:
-						s.color = Color.white;
+						spriteRenderer.color = Color.white;
 						if (changeColorTimer > 0.1f)
 						{
 							changeColorTimer = 0;
@@ -53,7 +53,7 @@ public class SquareManager : MonoBehaviour
 						}
 						break;
 					case SquareManager.eOBJ_COLOR_STATE.RED:
-						s.color = Color.red;
+						spriteRenderer.color = Color.red;
 						if (changeColorTimer > 0.1f)
 						{
 							changeColorTimer = 0;
@@ -70,7 +70,7 @@ public class SquareManager : MonoBehaviour
 				}
 				break;
 			case SquareManager.eOBJ_STATE.BOMB:
-				s.enabled = false;
+				spriteRenderer.enabled = false;
 				break;
 		}
 	}
